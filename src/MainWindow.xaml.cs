@@ -31,6 +31,8 @@ namespace fenrezo
         public MainWindow()
         {
             InitializeComponent();
+            CheckForShortcut();
+            CreateShortcut();
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ namespace IWshRuntimeLibrary
     [global::System.Runtime.InteropServices.ComImport]
     [global::System.Reflection.DefaultMember("FullName")]
     [global::System.Runtime.InteropServices.TypeIdentifier]
+    [global::System.Runtime.InteropServices.InterfaceType(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     [global::System.Runtime.InteropServices.Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B")]
     public interface IWshShortcut
     {
