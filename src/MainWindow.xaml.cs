@@ -250,9 +250,8 @@ namespace fenrezo
         /// </summary>
         private void Image_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            // The relative path resolves against the working directory and opens through the
-            // shell's file association.
-            Process.Start("TTFAFT_UserGuide.pdf");
+            // The file beside the program opens through the shell's file association.
+            Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTFAFT_UserGuide.pdf"));
         }
 
         /// <summary>
@@ -260,7 +259,7 @@ namespace fenrezo
         /// </summary>
         private void btnShowPrimer_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Process.Start("Transit Technology Primer Final Report.pdf");
+            Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Transit Technology Primer Final Report.pdf"));
         }
 
         /// <summary>

@@ -179,14 +179,18 @@ namespace fenrezo
 
             StackPanel stackPanel = item.FindVisualChild<StackPanel>("gridBadges");
 
+            // The item may load again (for example after switching tabs), so its badges are
+            // rebuilt rather than added twice.
+            stackPanel.Children.Clear();
+
             // The id's text is embedded in the filter, so 42 gives "ID = 42". A vendor with no
             // badge rows adds no images.
             foreach (var row in _badges.Select(string.Format("ID = {0}", id)))
             {
-                // The path resolves against the current working directory, not the assembly
-                // folder. For example, ImageName "X" gives <cwd>\Resources\Thumbnails\PNG\X.png.
+                // The path resolves against the program's folder, whatever the working directory.
+                // For example, ImageName "X" gives <program folder>\Resources\Thumbnails\PNG\X.png.
                 BitmapImage img = new BitmapImage(new Uri(
-                    Path.Combine(Environment.CurrentDirectory,
+                    Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                     @"Resources\Thumbnails\PNG",
                     row["ImageName"] + ".png")));
 

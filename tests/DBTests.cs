@@ -169,6 +169,18 @@ namespace fenrezo.Tests
         }
 
         [Fact]
+        public void AFailedSearchLeavesTheNextOneWorking()
+        {
+            using (var _db = new SqliteConnection("Data Source=" + Path.Combine(_directory, "fdot_tech.mdb")))
+            {
+                _db.Open();
+                Execute(_db, "DROP TABLE deployment_tech_categories");
+            }
+            Assert.ThrowsAny<Exception>(() => DB.Query(new[] { 1 }, None, None, None));
+            Assert.Equal(new[] { "Fare Study", "Priority Study" }, Names(DB.Query(None, None, None, None)));
+        }
+
+        [Fact]
         public void UrlsOpenWebsitesAsIsAndFilesUnderTheBaseDocumentUrl()
         {
             Assert.Equal("http://tracker.example", QueryResult.GetUrl(true, "Website", "http://tracker.example"));

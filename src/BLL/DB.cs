@@ -53,85 +53,86 @@ namespace fenrezo.BLL
 
             // The connection must be open before ExecuteReader runs below.
             Connection.Open();
-
-            #region Tech Readiness
-            if (techReadiness.Count() > 0)
+            try
             {
-                techReadinessConditions.Add(String.Format("market_availability_id IN ({0})", String.Join(",", techReadiness)));
-            }
-            #endregion
+                #region Tech Readiness
+                if (techReadiness.Count() > 0)
+                {
+                    techReadinessConditions.Add(String.Format("market_availability_id IN ({0})", String.Join(",", techReadiness)));
+                }
+                #endregion
 
-            #region Tech Types
-            if (techTypes.Count() > 0)
-            {
-                techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_placements where tech_placement_id IN ({0}))", String.Join(",", techTypes)));
-            }
-            #endregion
+                #region Tech Types
+                if (techTypes.Count() > 0)
+                {
+                    techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_placements where tech_placement_id IN ({0}))", String.Join(",", techTypes)));
+                }
+                #endregion
 
-            #region Foundational Elements
-            if (techFoundationalElements.Count() > 0)
-            {
+                #region Foundational Elements
+                if (techFoundationalElements.Count() > 0)
+                {
 
-                techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_foundational_elements where foundational_element_id IN ({0}))", String.Join(",", techFoundationalElements)));
-            }
-            #endregion
+                    techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_foundational_elements where foundational_element_id IN ({0}))", String.Join(",", techFoundationalElements)));
+                }
+                #endregion
 
-            #region Tech Categories
-            if (techCategories.Count() > 0)
-            {
-                techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_categories where tech_category_id IN ({0}))", String.Join(",", techCategories)));
-            }
-            #endregion
+                #region Tech Categories
+                if (techCategories.Count() > 0)
+                {
+                    techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_categories where tech_category_id IN ({0}))", String.Join(",", techCategories)));
+                }
+                #endregion
 
-            #region Full-text search
-            if (!String.IsNullOrEmpty(keywordSearch))
-            {
-                // Splitting on the double quote makes every odd-indexed piece a quoted phrase,
-                // which is kept whole. Even-indexed pieces are split into single words. For
-                // example, bus "smart signal" yields the two terms bus and smart signal.
-                keywordSearch.Split('"')
-                    .Select((_element, _index) => _index % 2 == 0 ? _element.Split(new char[]{' ',',',';','|'}, StringSplitOptions.RemoveEmptyEntries) : new string[] { _element })
-                    .SelectMany(_element => _element)
-                    .ToList()
-                    .ForEach(_args =>
-                        {
-                            // The surrounding percent signs make each term match anywhere inside
-                            // the text, as a substring.
-                            String _pattern = "%" + _args + "%";
-                            keywordSearchConditions.Add("d.deployment_name LIKE ?");
-                            keywordSearchConditions.Add("d.description LIKE ?");
-                            keywordSearchConditions.Add("d.keywords LIKE ?");
-                            keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_tech_components dd INNER JOIN tech_components bb ON dd.tech_component_id = bb.id  WHERE bb.description LIKE ?)");
-                            keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_tech_placements dd INNER JOIN tech_placement bb ON dd.tech_placement_id = bb.id  WHERE bb.description LIKE ?)");
-                            keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_foundational_elements dd INNER JOIN foundational_elements bb ON dd.foundational_element_id = bb.id WHERE bb.description LIKE ?)");
-                            keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_tech_categories dd INNER JOIN tech_categories bb ON dd.tech_category_id = bb.id WHERE bb.description LIKE ?)");
-                            // Each term adds seven LIKE placeholders, and this pads the parameter
-                            // list to the same length. OLE DB binds ? placeholders by position, so
-                            // two terms mean 14 conditions and 14 parameters, in matching order.
-                            while (keywordSearchParameters.Count < keywordSearchConditions.Count)
+                #region Full-text search
+                if (!String.IsNullOrEmpty(keywordSearch))
+                {
+                    // Splitting on the double quote makes every odd-indexed piece a quoted phrase,
+                    // which is kept whole. Even-indexed pieces are split into single words. For
+                    // example, bus "smart signal" yields the two terms bus and smart signal.
+                    keywordSearch.Split('"')
+                        .Select((_element, _index) => _index % 2 == 0 ? _element.Split(new char[]{' ',',',';','|'}, StringSplitOptions.RemoveEmptyEntries) : new string[] { _element })
+                        .SelectMany(_element => _element)
+                        .ToList()
+                        .ForEach(_args =>
                             {
-                                keywordSearchParameters.Add(_pattern);
-                            }
-                        });
-                // Conditions for all terms are joined with OR, so a row matches if any term is
-                // found in any of the seven places.
-                keywordSearchConditionsStatement = " AND (" + String.Join(" OR ", keywordSearchConditions) + ")";
-            }
-            #endregion
+                                // The surrounding percent signs make each term match anywhere inside
+                                // the text, as a substring.
+                                String _pattern = "%" + _args + "%";
+                                keywordSearchConditions.Add("d.deployment_name LIKE ?");
+                                keywordSearchConditions.Add("d.description LIKE ?");
+                                keywordSearchConditions.Add("d.keywords LIKE ?");
+                                keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_tech_components dd INNER JOIN tech_components bb ON dd.tech_component_id = bb.id  WHERE bb.description LIKE ?)");
+                                keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_tech_placements dd INNER JOIN tech_placement bb ON dd.tech_placement_id = bb.id  WHERE bb.description LIKE ?)");
+                                keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_foundational_elements dd INNER JOIN foundational_elements bb ON dd.foundational_element_id = bb.id WHERE bb.description LIKE ?)");
+                                keywordSearchConditions.Add("d.id in (SELECT deployment_id FROM deployment_tech_categories dd INNER JOIN tech_categories bb ON dd.tech_category_id = bb.id WHERE bb.description LIKE ?)");
+                                // Each term adds seven LIKE placeholders, and this pads the parameter
+                                // list to the same length. OLE DB binds ? placeholders by position, so
+                                // two terms mean 14 conditions and 14 parameters, in matching order.
+                                while (keywordSearchParameters.Count < keywordSearchConditions.Count)
+                                {
+                                    keywordSearchParameters.Add(_pattern);
+                                }
+                            });
+                    // Conditions for all terms are joined with OR, so a row matches if any term is
+                    // found in any of the seven places.
+                    keywordSearchConditionsStatement = " AND (" + String.Join(" OR ", keywordSearchConditions) + ")";
+                }
+                #endregion
 
-            if (techReadinessConditions.Count > 0)
-            {
-                // The variable names are swapped relative to their content: this string holds
-                // every id-based filter, not only the placement filter.
-                techTypesConditions = " AND (" + String.Join(" AND ", techReadinessConditions) + ")";
-            }
+                if (techReadinessConditions.Count > 0)
+                {
+                    // The variable names are swapped relative to their content: this string holds
+                    // every id-based filter, not only the placement filter.
+                    techTypesConditions = " AND (" + String.Join(" AND ", techReadinessConditions) + ")";
+                }
 
-            using (var CMD = Connection.CreateCommand())
-            {
-                // Vendor is written into the SQL as a Jet boolean literal. The id filters follow,
-                // then the keyword block, and the order of the ? placeholders here must match the
-                // order in which parameters are added.
-                CMD.CommandText = String.Format(@"
+                using (var CMD = Connection.CreateCommand())
+                {
+                    // Vendor is written into the SQL as a Jet boolean literal. The id filters follow,
+                    // then the keyword block, and the order of the ? placeholders here must match the
+                    // order in which parameters are added.
+                    CMD.CommandText = String.Format(@"
 SELECT
     d.*
     , ma.description as market_availability
@@ -144,14 +145,17 @@ WHERE
     is_vendor = {0} {1} {2}
 ORDER BY
     d.deployment_name", Vendor ? "True" : "False", techTypesConditions, keywordSearchConditionsStatement);
-                foreach (String _parameter in keywordSearchParameters)
-                {
-                    CMD.Parameters.AddWithValue("?", _parameter);
+                    foreach (String _parameter in keywordSearchParameters)
+                    {
+                        CMD.Parameters.AddWithValue("?", _parameter);
+                    }
+                    DT.Load(CMD.ExecuteReader());
                 }
-                DT.Load(CMD.ExecuteReader());
             }
-
-            Connection.Close();
+            finally
+            {
+                Connection.Close();
+            }
             return DT;
         }
         /// <summary>
@@ -236,7 +240,7 @@ FROM
         }
         /// <summary>
         /// Returns true only if every non-vendor deployment's document is found. With no such
-        /// deployments, the result is true.
+        /// deployments, the result is true; a failed query gives false.
         /// </summary>
         public static bool CheckFiles()
         {
@@ -267,7 +271,7 @@ WHERE
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { FilesExist = false; }
             finally
             {
                 Connection.Close();
