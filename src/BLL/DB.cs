@@ -45,10 +45,10 @@ namespace fenrezo.BLL
         {
             DataTable DT = new DataTable();
 
-            List<String> techReadinessConditions = new List<string>();
+            List<String> idFilterConditions = new List<string>();
             List<String> keywordSearchConditions = new List<string>();
             List<String> keywordSearchParameters = new List<string>();
-            String techTypesConditions = String.Empty;
+            String idFilterConditionsStatement = String.Empty;
             String keywordSearchConditionsStatement = String.Empty;
 
             // The connection must be open before ExecuteReader runs below.
@@ -58,14 +58,14 @@ namespace fenrezo.BLL
                 #region Tech Readiness
                 if (techReadiness.Count() > 0)
                 {
-                    techReadinessConditions.Add(String.Format("market_availability_id IN ({0})", String.Join(",", techReadiness)));
+                    idFilterConditions.Add(String.Format("market_availability_id IN ({0})", String.Join(",", techReadiness)));
                 }
                 #endregion
 
                 #region Tech Types
                 if (techTypes.Count() > 0)
                 {
-                    techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_placements where tech_placement_id IN ({0}))", String.Join(",", techTypes)));
+                    idFilterConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_placements where tech_placement_id IN ({0}))", String.Join(",", techTypes)));
                 }
                 #endregion
 
@@ -73,14 +73,14 @@ namespace fenrezo.BLL
                 if (techFoundationalElements.Count() > 0)
                 {
 
-                    techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_foundational_elements where foundational_element_id IN ({0}))", String.Join(",", techFoundationalElements)));
+                    idFilterConditions.Add(String.Format("d.id in (select deployment_id from deployment_foundational_elements where foundational_element_id IN ({0}))", String.Join(",", techFoundationalElements)));
                 }
                 #endregion
 
                 #region Tech Categories
                 if (techCategories.Count() > 0)
                 {
-                    techReadinessConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_categories where tech_category_id IN ({0}))", String.Join(",", techCategories)));
+                    idFilterConditions.Add(String.Format("d.id in (select deployment_id from deployment_tech_categories where tech_category_id IN ({0}))", String.Join(",", techCategories)));
                 }
                 #endregion
 
@@ -94,11 +94,11 @@ namespace fenrezo.BLL
                         .Select((_element, _index) => _index % 2 == 0 ? _element.Split(new char[]{' ',',',';','|'}, StringSplitOptions.RemoveEmptyEntries) : new string[] { _element })
                         .SelectMany(_element => _element)
                         .ToList()
-                        .ForEach(_args =>
+                        .ForEach(_term =>
                             {
                                 // The surrounding percent signs make each term match anywhere inside
                                 // the text, as a substring.
-                                String _pattern = "%" + _args + "%";
+                                String _pattern = "%" + _term + "%";
                                 keywordSearchConditions.Add("d.deployment_name LIKE ?");
                                 keywordSearchConditions.Add("d.description LIKE ?");
                                 keywordSearchConditions.Add("d.keywords LIKE ?");
@@ -120,11 +120,9 @@ namespace fenrezo.BLL
                 }
                 #endregion
 
-                if (techReadinessConditions.Count > 0)
+                if (idFilterConditions.Count > 0)
                 {
-                    // The variable names are swapped relative to their content: this string holds
-                    // every id-based filter, not only the placement filter.
-                    techTypesConditions = " AND (" + String.Join(" AND ", techReadinessConditions) + ")";
+                    idFilterConditionsStatement = " AND (" + String.Join(" AND ", idFilterConditions) + ")";
                 }
 
                 using (var CMD = Connection.CreateCommand())
@@ -144,7 +142,7 @@ FROM
 WHERE
     is_vendor = {0} {1} {2}
 ORDER BY
-    d.deployment_name", Vendor ? "True" : "False", techTypesConditions, keywordSearchConditionsStatement);
+    d.deployment_name", Vendor ? "True" : "False", idFilterConditionsStatement, keywordSearchConditionsStatement);
                     foreach (String _parameter in keywordSearchParameters)
                     {
                         CMD.Parameters.AddWithValue("?", _parameter);
@@ -187,19 +185,19 @@ WHERE
 
                     foreach (DataRow dr in Sources.Rows)
                     {
-                        String[] Parameters = dr["link"].ToString().Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
+                        String[] LinkParts = dr["link"].ToString().Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
                         // A link consisting only of '#' characters splits into nothing, so that
                         // row is left as stored.
-                        if (Parameters.Length == 0)
+                        if (LinkParts.Length == 0)
                         {
                             continue;
                         }
-                        dr["link"] = Parameters[0];
+                        dr["link"] = LinkParts[0];
 
                         // With no second part, the link text itself becomes the description.
-                        if (Convert.IsDBNull(dr["source_description"]) && Parameters.Length > 0)
+                        if (Convert.IsDBNull(dr["source_description"]) && LinkParts.Length > 0)
                         {
-                            dr["source_description"] = Parameters.Length > 1 ? Parameters[1] : Parameters[0];
+                            dr["source_description"] = LinkParts.Length > 1 ? LinkParts[1] : LinkParts[0];
                         }
                     }
                 }
@@ -264,7 +262,6 @@ WHERE
                         // The relative path is resolved against the process's current directory,
                         // not the executable's folder.
                         String path = System.IO.Path.Combine("Documents", _r[1].ToString());
-                        System.IO.File.Exists(path);
                         // Using &= keeps the result false once any single file is missing, while
                         // the loop still checks the remaining rows.
                         FilesExist &= System.IO.File.Exists(path);
