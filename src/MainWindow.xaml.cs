@@ -40,8 +40,8 @@ namespace fenrezo
         /// </summary>
         private static void CheckForShortcut()
         {
-            string fileName = string.Empty;
-            string safName = string.Empty;
+            string companyName = string.Empty;
+            string shortcutName = string.Empty;
 
             // CurrentDeployment throws when the app is not running under ClickOnce, so this check
             // has to come first.
@@ -55,28 +55,26 @@ namespace fenrezo
 
                     if (Attribute.IsDefined(curAssembly, typeof(AssemblyCompanyAttribute)))
                     {
-                        fileName = ((AssemblyCompanyAttribute)Attribute.GetCustomAttribute(curAssembly,
+                        companyName = ((AssemblyCompanyAttribute)Attribute.GetCustomAttribute(curAssembly,
                           typeof(AssemblyCompanyAttribute))).Company;
                     }
 
                     if (Attribute.IsDefined(curAssembly, typeof(AssemblyDescriptionAttribute)))
                     {
-                        safName = ((AssemblyDescriptionAttribute)Attribute.GetCustomAttribute(curAssembly,
+                        shortcutName = ((AssemblyDescriptionAttribute)Attribute.GetCustomAttribute(curAssembly,
                           typeof(AssemblyDescriptionAttribute))).Description;
                     }
                     // Both attributes must be present and non-empty, otherwise no shortcut is
                     // copied.
-                    if (fileName != string.Empty && safName != string.Empty)
+                    if (companyName != string.Empty && shortcutName != string.Empty)
                     {
-                        string newFileName = string.Empty;
-
                         // For example, Company "A" and Description "B" copy Programs\A\B.appref-ms
                         // to Desktop\B.appref-ms. These values have to match the names ClickOnce
                         // used for the Start menu entry.
-                        newFileName = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\" +
-                          safName + ".appref-ms";
+                        string newFileName = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\" +
+                          shortcutName + ".appref-ms";
                         string oldFileName = Environment.GetFolderPath(Environment.SpecialFolder.Programs) +
-                          @"\" + fileName + @"\" + safName + ".appref-ms";
+                          @"\" + companyName + @"\" + shortcutName + ".appref-ms";
                         // Overwrite is true, so an existing desktop copy is replaced. A missing
                         // source file throws, and nothing here catches it.
                         System.IO.File.Copy(oldFileName, newFileName, true);
@@ -93,11 +91,11 @@ namespace fenrezo
         {
             string sAppPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
             var sRoot = System.IO.Path.GetDirectoryName(sAppPath);
-            object sDesktopURL = "Desktop";
+            object desktopFolderName = "Desktop";
             var shell = new WshShell();
             // WSH SpecialFolders takes the folder name as a ref object, which is why "Desktop" is
             // held in an object variable.
-            string shortcutAddress = (string)shell.SpecialFolders.Item(ref sDesktopURL) +
+            string shortcutAddress = (string)shell.SpecialFolders.Item(ref desktopFolderName) +
                 @"\TTAFT.lnk";
 
             // An existing shortcut is never updated, so later changes to the description, icon or
@@ -115,11 +113,11 @@ namespace fenrezo
         }
 
         /// <summary>
-        /// Handles a click on each category.
+        /// Handles the mouse entering each category.
         /// </summary>
         private void lblCategory_MouseEnter(object sender, MouseEventArgs e)
         {
-            // hide all controls whenever a category is clicked
+            // hide all controls whenever a category is entered
             this.ctlTechCategorySelector.Visibility = Visibility.Hidden;
             // Everything is hidden first, so at most one selector or the search box is visible
             // after the switch.
@@ -128,7 +126,7 @@ namespace fenrezo
             this.ctlTechReadinessSelector.Visibility = Visibility.Hidden;
             this.txtSearch.Visibility = Visibility.Hidden;
 
-            // show the control based on the element clicked
+            // show the control based on the element entered
             switch (((FrameworkElement)sender).Name)
             {
                 case "lblTechnologyCategory":
@@ -284,8 +282,8 @@ namespace fenrezo
             // the vendors tab and false the lit reviews tab.
             try
             {
-                // query main
-                var qry0 = DB.Query(
+                // query vendors and lit reviews
+                var vendors = DB.Query(
                     this.ctlTechCategorySelector.SelectedItems,
                     this.ctlTechFoundationalElementsSelector.SelectedItems,
                     this.ctlTechReadinessSelector.SelectedItems,
@@ -293,7 +291,7 @@ namespace fenrezo
                     this.txtSearch.Text,
                     true);
 
-                var qry1 = DB.Query(
+                var litReviews = DB.Query(
                     this.ctlTechCategorySelector.SelectedItems,
                     this.ctlTechFoundationalElementsSelector.SelectedItems,
                     this.ctlTechReadinessSelector.SelectedItems,
@@ -306,23 +304,23 @@ namespace fenrezo
 
                 // The initializer sets the badges before ShowDialog, so they are available when
                 // the list items load.
-                QueryResults qry = new QueryResults()
+                QueryResults resultsWindow = new QueryResults()
                 {
-                    ResultsVendors = qry0,
-                    ResultsLitReviews = qry1,
+                    ResultsVendors = vendors,
+                    ResultsLitReviews = litReviews,
                     ResultsVendorBadges = badges,
-                    Title = string.Format("Query Results: {0} records returned.", qry0.Rows.Count
-                        + qry1.Rows.Count),
+                    Title = string.Format("Query Results: {0} records returned.", vendors.Rows.Count
+                        + litReviews.Rows.Count),
                 };
 
                 // The total uses Rows.Count, which can differ from the tab header counts if a view
                 // filter is applied. For example, 12 vendors plus 3 reviews gives "15 Total
                 // Results Retrieved".
-                qry.SetText(string.Format("{0} Total Results Retrieved", qry1.Rows.Count + qry0.Rows.Count));
+                resultsWindow.SetText(string.Format("{0} Total Results Retrieved", litReviews.Rows.Count + vendors.Rows.Count));
                 // The keyword is captured now, so edits made to the search box while results are
                 // open have no effect on the web search.
-                qry.Keyword = this.txtSearch.Text;
-                qry.ShowDialog();
+                resultsWindow.Keyword = this.txtSearch.Text;
+                resultsWindow.ShowDialog();
             }
             catch (Exception ex)
             {

@@ -158,10 +158,10 @@ namespace fenrezo
         /// </summary>
         private void ListViewItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            var selectedDataReaderRow = (((ListViewItem)sender).DataContext as DataRowView);
+            var selectedRow = (((ListViewItem)sender).DataContext as DataRowView);
             // The unboxing cast requires an Int32 id column, and any other type throws
             // InvalidCastException.
-            var id = (int)selectedDataReaderRow["id"];
+            var id = (int)selectedRow["id"];
             // Sources are fetched again on every press, and they replace the links list for the
             // pressed vendor.
             DataTable sources = DB.GetSources(id);
@@ -189,22 +189,22 @@ namespace fenrezo
             {
                 // The path resolves against the program's folder, whatever the working directory.
                 // For example, ImageName "X" gives <program folder>\Resources\Thumbnails\PNG\X.png.
-                BitmapImage img = new BitmapImage(new Uri(
+                BitmapImage bitmap = new BitmapImage(new Uri(
                     Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                     @"Resources\Thumbnails\PNG",
                     row["ImageName"] + ".png")));
 
-                // create the toolip
-                ToolTip tt = new ToolTip();
-                tt.Content = row["ImageName"];
+                // create the tooltip
+                ToolTip toolTip = new ToolTip();
+                toolTip.Content = row["ImageName"];
 
                 // create the image
-                Image s = new Image();
-                s.ToolTip = tt;
-                s.Source = img;
+                Image image = new Image();
+                image.ToolTip = toolTip;
+                image.Source = bitmap;
 
                 // add the image
-                stackPanel.Children.Add(s);
+                stackPanel.Children.Add(image);
             }
         }
     }
