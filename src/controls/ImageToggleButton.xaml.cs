@@ -33,19 +33,19 @@ namespace fenrezo.controls
         /// </summary>
         public ImageSource EnabledUncheckedImage
         {
-            get { return (ImageSource)this.GetValue(EnabledUncheckedProperty); ; }
+            get { return (ImageSource)this.GetValue(EnabledUncheckedProperty); }
             set { this.SetValue(EnabledUncheckedProperty, value); }
         }
 
         public ImageSource DisabledUncheckedImage
         {
-            get { return (ImageSource)this.GetValue(DisabledUncheckedProperty); ; }
+            get { return (ImageSource)this.GetValue(DisabledUncheckedProperty); }
             set { this.SetValue(DisabledUncheckedProperty, value); }
         }
 
         public ImageSource EnabledCheckedImage
         {
-            get { return (ImageSource)this.GetValue(EnabledCheckedProperty); ; }
+            get { return (ImageSource)this.GetValue(EnabledCheckedProperty); }
             set { this.SetValue(EnabledCheckedProperty, value); }
         }
 
@@ -57,7 +57,7 @@ namespace fenrezo.controls
         {
             // IsChecked is a nullable bool, and this cast throws if it is null, so tog must never
             // be left in the indeterminate state.
-            get { return (bool)tog.IsChecked; ;}
+            get { return (bool)tog.IsChecked; }
             set { tog.IsChecked = value; }
         }
     
@@ -66,7 +66,7 @@ namespace fenrezo.controls
         /// stays null unless the host sets it.
         /// </summary>
         public static readonly DependencyProperty HoverTextProperty =
-        DependencyProperty.Register("HoverTextProperty", typeof(string), typeof(ImageToggleButton));
+        DependencyProperty.Register("HoverText", typeof(string), typeof(ImageToggleButton));
 
         #region EnabledUnchecked Dep Prop
 
@@ -106,7 +106,7 @@ namespace fenrezo.controls
 
         #region Checked Dep Prop
 
-        public static readonly DependencyProperty IsCheckedProperty =
+        public static readonly DependencyProperty CheckedProperty =
         DependencyProperty.Register("Checked", typeof(bool), typeof(ImageToggleButton),
          new PropertyMetadata(onCheckedChangedCallback));
 
